@@ -111,7 +111,7 @@ namespace Podoku.Main
 			// 
 			this.buttonSolve.Location = new System.Drawing.Point(8, 208);
 			this.buttonSolve.Name = "buttonSolve";
-			this.buttonSolve.Size = new System.Drawing.Size(216, 20);
+			this.buttonSolve.Size = new System.Drawing.Size(216, 24);
 			this.buttonSolve.TabIndex = 0;
 			this.buttonSolve.Text = "Solve";
 			this.buttonSolve.Click += new System.EventHandler(this.SolveButton_Click);
