@@ -82,9 +82,10 @@ namespace Podoku.Tests
 			Assert.Equal(new string('.', 81), Read());
 
 			_solve.PerformClick();
+			string text = Read();
 			Grid filled = new Grid();
 			for (int i = 0; i < 81; i++)
-				filled.Squares[i / 9][i % 9].Value = Convert.ToInt32(Read().Substring(i, 1));
+				filled.Squares[i / 9][i % 9].Value = Convert.ToInt32(text.Substring(i, 1));
 			Assert.True(filled.IsComplete);
 		}
 	}
