@@ -280,10 +280,10 @@ namespace Podoku.Main
 
 					// Only the first character of each box counts. A box holding 12 becomes 1. A
 					// blank box is turned into a single space first, so Substring never runs on an
-					// empty string.
+					// empty string. Anything but a digit counts as an empty square.
 					text = text.Substring(0, 1);
 
-					if (text.Length > 0 && text != " ")
+					if (text[0] >= '0' && text[0] <= '9')
 						grid[row][col].Value = Convert.ToInt32(text);
 					else
 						grid[row][col].Value = 0;

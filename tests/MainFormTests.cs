@@ -67,6 +67,7 @@ namespace Podoku.Tests
 		{
 			Type(puzzle);
 			((TextBox)_boxes[0]).Text += "2";
+			((TextBox)_boxes[2]).Text = "x";
 			_solve.PerformClick();
 
 			Assert.Equal(solution, Read());
