@@ -206,11 +206,14 @@ namespace Podoku.Main
 				Square s = g.FindAlmostSolvedSquare();
 				ArrayList values = s.FindAllPossibleValues(g.Groups);
 
-				// With no candidates this branch cannot continue. The method returns here with the
-				// Solve button still disabled.
+				// With no candidates this branch cannot continue: the next queued grid is tried, and
+				// only when none is left does the search give up.
 				if (values.Count == 0)
 				{
+					if (list.Count > 0)
+						continue;
 					MessageBox.Show("didn't solve");
+					buttonSolve.Enabled = true;
 					return;
 				}
 
