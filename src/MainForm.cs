@@ -10,8 +10,8 @@ namespace Podoku.Main
 	{
 		private System.Windows.Forms.Button buttonSolve;
 		TextBox[][]	_textBoxes = null;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem menuPuzzle;
+		private System.Windows.Forms.MenuItem menuClear;
 
 		Button[] _numberButtons = new Button[9];
 		Grid _grid = null;
@@ -103,8 +103,8 @@ namespace Podoku.Main
 		{
 			this.buttonSolve = new System.Windows.Forms.Button();
 			this.appMenu = new System.Windows.Forms.MainMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.menuPuzzle = new System.Windows.Forms.MenuItem();
+			this.menuClear = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			// 
 			// buttonSolve
@@ -119,20 +119,20 @@ namespace Podoku.Main
 			// appMenu
 			// 
 			this.appMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					this.menuItem1});
+																					this.menuPuzzle});
 			// 
-			// menuItem1
+			// menuPuzzle
 			// 
-			this.menuItem1.Index = 0;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.menuItem2});
-			this.menuItem1.Text = "Puzzle";
+			this.menuPuzzle.Index = 0;
+			this.menuPuzzle.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					  this.menuClear});
+			this.menuPuzzle.Text = "Puzzle";
 			// 
-			// menuItem2
+			// menuClear
 			// 
-			this.menuItem2.Index = 0;
-			this.menuItem2.Text = "Clear";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+			this.menuClear.Index = 0;
+			this.menuClear.Text = "Clear";
+			this.menuClear.Click += new System.EventHandler(this.menuClear_Click);
 			// 
 			// MainForm
 			// 
@@ -357,7 +357,7 @@ namespace Podoku.Main
 			return top + height;		
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void menuClear_Click(object sender, System.EventArgs e)
 		{
 			Clear(_textBoxes, _grid.Squares);
 		}
