@@ -165,7 +165,7 @@ namespace Podoku.Main
 			ArrayList list = new ArrayList();
 			list.Add(_grid);
 
-			CompletenessComparer  _comparer = new CompletenessComparer();
+			CompletenessComparer comparer = new CompletenessComparer();
 
 			// Each pass takes the first grid from the list, runs the deductive fill, and either
 			// finishes, drops the grid when it is invalid, or branches on one square. The loop
@@ -227,7 +227,7 @@ namespace Podoku.Main
 				// The list is sorted with the comparer so that the next grid taken is meant to be
 				// the one with the most solved squares. When the first grid has fewer solved
 				// squares than the last, the order is reversed to restore that.
-				list.Sort(_comparer);
+				list.Sort(comparer);
 
 				Grid first = (Grid)list[0];
 				Grid last = (Grid)list[list.Count - 1];
