@@ -39,7 +39,7 @@ namespace Podoku.Main
 		{
 			Color color = Color.AntiqueWhite;
 
-			for (short index = 0; index < textBoxes.Length; index++)
+			for (int index = 0; index < textBoxes.Length; index++)
 			{
 				// The band colour flips every three rows. The inner loop also flips it every three
 				// columns, which gives the checkered three-by-three blocks.
@@ -47,11 +47,10 @@ namespace Podoku.Main
 					color = SwitchColor(color);
 
 				textBoxes[index] = new TextBox[9];
-				TextBox[] thisTextBox = textBoxes[index];
 			
 				for (int i = 0 ; i < 9 ; i++)
 				{
-					thisTextBox[i] = new TextBox();
+					textBoxes[index][i] = new TextBox();
 					TextBox t = textBoxes[index][i];
 
 					t.Top = top;
